@@ -6,7 +6,6 @@ using GeneXus.Data;
 using GeneXus.Data.ADO;
 using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
-using GeneXus.Http;
 using GeneXus.Procedure;
 using GeneXus.Utils;
 using System.EnterpriseServices;
