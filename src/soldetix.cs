@@ -7,17 +7,8 @@ using GeneXus.Data;
 using GeneXus.Data.ADO;
 using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
-using GeneXus.Mime;
-using GeneXus.Encryption;
-using GeneXus.Http;
-using GeneXus.Mail;
 using GeneXus.Procedure;
 using GeneXus.Utils;
-using GeneXus.XML;
-using GeneXus.Search;
-using GeneXus.Storage;
-using GeneXus.Services;
-using GeneXus.Mime.Util;
 using GeneXus.Application;
 namespace GeneXus.Security.API {
    [System.EnterpriseServices.Transaction(System.EnterpriseServices.TransactionOption.NotSupported)]

@@ -1,8 +1,6 @@
 using System;
 using GeneXus.Application;
 using System.Collections;
-using GeneXus.XML;
-using GeneXus.Services;
 using GeneXus.Data;
 using GeneXus.Data.ADO;
 using GeneXus.Utils;
@@ -301,6 +299,24 @@ namespace Jalnora.Security.API.Oracle
 	[System.EnterpriseServices.InterfaceQueuing]
 	public interface IsoldetixQC {
 		void execute();
+	}
+	[System.EnterpriseServices.Transaction( System.EnterpriseServices.TransactionOption.NotSupported )]
+	public class soldetixQC : System.EnterpriseServices.ServicedComponent, IsoldetixQC
+	{
+		public void execute( )
+		{
+			try
+			{
+				new Jalnora.Security.API.Oracle.soldetix().execute();
+			}
+			catch (Exception e)
+			{
+				GeneXus.Utils.GXUtil.SaveToEventLog("GeneXus X Evolution 3 U15 - Tr", e);
+				Console.WriteLine(e.ToString());
+			}
+
+		}
+
 	}
 
 }

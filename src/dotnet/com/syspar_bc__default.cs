@@ -109,23 +109,5 @@ namespace Jalnora.Security.API.Oracle
             return "GAM";
         }
 	}
-	[System.EnterpriseServices.Transaction( System.EnterpriseServices.TransactionOption.NotSupported )]
-	public class soldetixQC : System.EnterpriseServices.ServicedComponent, IsoldetixQC
-	{
-		public void execute( )
-		{
-			try
-			{
-				new Jalnora.Security.API.Oracle.soldetix().execute();
-			}
-			catch (Exception e)
-			{
-				GeneXus.Utils.GXUtil.SaveToEventLog("GeneXus X Evolution 3 U15 - Tr", e);
-				Console.WriteLine(e.ToString());
-			}
-
-		}
-
-	}
 
 }
