@@ -18,7 +18,6 @@ namespace GeneXus.Application
    public class GxContext : IGxContext
    {
       internal Dictionary<string, GxDataStore> DataStores = new Dictionary<string, GxDataStore>(StringComparer.OrdinalIgnoreCase);
-      private string theme ;
 
       public IGxDataStore GetDataStore( string name )
       {
@@ -39,14 +38,13 @@ namespace GeneXus.Application
          return id;
       }
 
+      /* A command-line program shows no pages to theme */
       public void SetDefaultTheme( string theme )
       {
-         this.theme = theme;
       }
 
       public void SetDefaultTheme( string theme, bool value )
       {
-         this.theme = theme;
       }
 
       public void CloseConnections( )
