@@ -132,6 +132,7 @@ namespace Jalnora.Security.API.MySQL {
          catch ( Exception ex )
          {
             context.StatusMessage( ">>GAM_TABLES_DO_NOT_EXIST");
+            Console.Error.WriteLine( ex.Message);
          }
          context.StatusMessage( context.GetMessage( ">>SUCCESS", ""));
          cleanup();

@@ -108,9 +108,10 @@ namespace GeneXus.Security.API {
                return;
             }
          }
-         catch( Exception )
+         catch( Exception e )
          {
             context.StatusMessage( ">>GAM_TABLES_DO_NOT_EXIST");
+            Console.Error.WriteLine( e.Message);
          }
          context.StatusMessage( context.GetMessage( ">>SUCCESS", ""));
          cleanup();

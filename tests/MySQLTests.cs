@@ -18,7 +18,9 @@ public class CheckTests
    public void Check_outcomes()
    {
       Assert.Equal(">>Version:0\n>>SUCCESS\n", Gam.Run("MySQL", Gam.Make("soldetix_norow", Gam.Table)).Item2);
-      Assert.Equal(">>GAM_TABLES_DO_NOT_EXIST\n>>SUCCESS\n", Gam.Run("MySQL", Gam.Make("soldetix_notable", "")).Item2);
+      Tuple<int, string, string> notable = Gam.Run("MySQL", Gam.Make("soldetix_notable", ""));
+      Assert.Equal(">>GAM_TABLES_DO_NOT_EXIST\n>>SUCCESS\n", notable.Item2);
+      Assert.Contains("SysPar' doesn't exist", notable.Item3);
       Assert.Equal(">>DATABASE_DOES_NOT_EXIST\n", Gam.Run("MySQL", Gam.Make("soldetix_missing", null)).Item2);
       Tuple<int, string, string> refused = Gam.Run("MySQL", Gam.Make("soldetix_version", Gam.Row("3.2.1"), "MySQL", "wrong"));
       Assert.Equal(">>SERVER_ERROR\n", refused.Item2);

@@ -111,6 +111,7 @@ namespace Jalnora.Security.API.Oracle
 			catch ( Exception e )
 			{
 				context.StatusMessage(">>GAM_TABLES_DO_NOT_EXIST");
+				Console.Error.WriteLine(e.Message);
 			}
 			context.StatusMessage(">>SUCCESS");
 			cleanup();
