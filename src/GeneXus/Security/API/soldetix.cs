@@ -31,7 +31,7 @@ namespace GeneXus.Security.API {
    {
       public soldetix( )
       {
-         context = ( IGxContext)(new GxContext()) ;
+         context = new GxContext( );
          DataStoreUtil.LoadDataStores( context);
          dsGAM = context.GetDataStore("GAM");
          dsDefault = context.GetDataStore("Gam");
@@ -130,7 +130,7 @@ namespace GeneXus.Security.API {
             AV10GXLvl50 = 1 ;
             context.StatusMessage( StringUtil.Format( ">>Version:%1", StringUtil.Trim( A37SysParVal), "", "", "", "", "", "", "", ""));
             /* Exiting from a For First loop. */
-            if (true) break;
+            break;
          }
          pr_default.close(0);
          if ( AV10GXLvl50 == 0 )
