@@ -94,7 +94,6 @@ namespace Jalnora.Security.API.MySQL {
          {
             GxDataStore ds = (GxDataStore)context.GetDataStore("GAM");
             int result = ds.Connection.FullConnect();
-            string databaseName = ds.Connection.Database;
             if ( result != 0)
             {
                /* Clear database name to prevent "USE db" */

@@ -72,7 +72,6 @@ namespace Jalnora.Security.API.Oracle
 			{
 				GxDataStore gxdsGAM = (GxDataStore) context.GetDataStore("GAM");
 				int Errcode = gxdsGAM.Connection.FullConnect();
-				String db = gxdsGAM.Connection.Database;
 
 				if (Errcode != 0)
 				{
