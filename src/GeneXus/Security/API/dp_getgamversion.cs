@@ -44,7 +44,7 @@ namespace GeneXus.Security.API
 			IsoldetixQC executeWrkr = null;
 			try
 			{
-				object directWrkr = Marshal.BindToMoniker("new:GeneXus.Security.API.soldetixQC");
+				Marshal.BindToMoniker("new:GeneXus.Security.API.soldetixQC");
 				executeWrkr = (IsoldetixQC)Marshal.BindToMoniker("queue:/new:GeneXus.Security.API.soldetixQC");
 				executeWrkr.execute();
 

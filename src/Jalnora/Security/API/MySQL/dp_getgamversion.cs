@@ -52,8 +52,7 @@ namespace Jalnora.Security.API.MySQL
          IsoldetixQC proxyObject = null;
          try
          {
-            object wrapper;
-            wrapper = Marshal.BindToMoniker( @"new:Jalnora.Security.API.MySQL.soldetixQC");
+            Marshal.BindToMoniker( @"new:Jalnora.Security.API.MySQL.soldetixQC");
             proxyObject = (IsoldetixQC )Marshal.BindToMoniker( @"queue:/new:Jalnora.Security.API.MySQL.soldetixQC");
             proxyObject.execute();
          }

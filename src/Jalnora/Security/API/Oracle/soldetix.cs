@@ -256,8 +256,8 @@ namespace Jalnora.Security.API.Oracle
 			Jalnora.Security.API.Oracle.IsoldetixQC task = null;
 			try
 			{
-				object tmp = System.Runtime.InteropServices.Marshal.BindToMoniker("new:" + "Jalnora.Security.API.Oracle.soldetixQC");
-				task = (Jalnora.Security.API.Oracle.IsoldetixQC) System.Runtime.InteropServices.Marshal.BindToMoniker("queue:/new:" + "Jalnora.Security.API.Oracle.soldetixQC");
+				System.Runtime.InteropServices.Marshal.BindToMoniker("new:Jalnora.Security.API.Oracle.soldetixQC");
+				task = (Jalnora.Security.API.Oracle.IsoldetixQC) System.Runtime.InteropServices.Marshal.BindToMoniker("queue:/new:Jalnora.Security.API.Oracle.soldetixQC");
 				task.execute();
 			}
 			finally
