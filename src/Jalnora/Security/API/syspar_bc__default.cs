@@ -68,14 +68,14 @@ public  class syspar_bc__default :  GeneXus.Data.NTier.DataStoreHelperBase, Gene
          new Object[] {"SysParId",NpgsqlTypes.NpgsqlDbType.Text,30,0}
          } ;
          def= new CursorDef[] {
-             new CursorDef("BC00042", "SELECT SysParId, SysParVal FROM gam.SysPar WHERE SysParId = :SysParId  FOR UPDATE OF SysPar", true, GxErrorMask.GX_NOMASK, false, this,prmBC00042,1,0,true,false )
-            ,new CursorDef("BC00043", "SELECT SysParId, SysParVal FROM gam.SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00043,1,0,true,false )
-            ,new CursorDef("BC00044", "SELECT TM1.SysParId, TM1.SysParVal FROM gam.SysPar TM1 WHERE TM1.SysParId = ( :SysParId) ORDER BY TM1.SysParId ",true, GxErrorMask.GX_NOMASK, false, this,prmBC00044,100,0,true,false )
-            ,new CursorDef("BC00045", "SELECT SysParId FROM gam.SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00045,1,0,true,false )
+             new CursorDef("BC00042", "SELECT SysParId, SysParVal FROM gam.SysPar WHERE SysParId = :SysParId  FOR UPDATE OF SysPar", true, GxErrorMask.GX_NOMASK, false, this,prmBC00042,1,GxCacheFrequency.OFF,true,false )
+            ,new CursorDef("BC00043", "SELECT SysParId, SysParVal FROM gam.SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00043,1,GxCacheFrequency.OFF,true,false )
+            ,new CursorDef("BC00044", "SELECT TM1.SysParId, TM1.SysParVal FROM gam.SysPar TM1 WHERE TM1.SysParId = ( :SysParId) ORDER BY TM1.SysParId ",true, GxErrorMask.GX_NOMASK, false, this,prmBC00044,100,GxCacheFrequency.OFF,true,false )
+            ,new CursorDef("BC00045", "SELECT SysParId FROM gam.SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00045,1,GxCacheFrequency.OFF,true,false )
             ,new CursorDef("BC00046", "SAVEPOINT gxupdate;INSERT INTO gam.SysPar(SysParId, SysParVal) VALUES(:SysParId, :SysParVal);RELEASE SAVEPOINT gxupdate", GxErrorMask.GX_MASKLOOPLOCK,prmBC00046)
             ,new CursorDef("BC00047", "SAVEPOINT gxupdate;UPDATE gam.SysPar SET SysParVal=:SysParVal  WHERE SysParId = :SysParId;RELEASE SAVEPOINT gxupdate", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmBC00047)
             ,new CursorDef("BC00048", "SAVEPOINT gxupdate;DELETE FROM gam.SysPar  WHERE SysParId = :SysParId;RELEASE SAVEPOINT gxupdate", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,prmBC00048)
-            ,new CursorDef("BC00049", "SELECT TM1.SysParId, TM1.SysParVal FROM gam.SysPar TM1 WHERE TM1.SysParId = ( :SysParId) ORDER BY TM1.SysParId ",true, GxErrorMask.GX_NOMASK, false, this,prmBC00049,100,0,true,false )
+            ,new CursorDef("BC00049", "SELECT TM1.SysParId, TM1.SysParVal FROM gam.SysPar TM1 WHERE TM1.SysParId = ( :SysParId) ORDER BY TM1.SysParId ",true, GxErrorMask.GX_NOMASK, false, this,prmBC00049,100,GxCacheFrequency.OFF,true,false )
          };
       }
    }

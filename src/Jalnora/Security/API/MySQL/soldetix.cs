@@ -220,7 +220,7 @@ namespace Jalnora.Security.API.MySQL {
             prmP00BU2 = new Object[] {
             };
             def = new CursorDef[] {
-                new CursorDef("P00BU2", "SELECT `SysParId`, `SysParVal` FROM `SysPar` WHERE `SysParId` = 'GAMVersion' ORDER BY `SysParId` ", false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00BU2,1,0,false,true )
+                new CursorDef("P00BU2", "SELECT `SysParId`, `SysParVal` FROM `SysPar` WHERE `SysParId` = 'GAMVersion' ORDER BY `SysParId` ", false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00BU2,1,GxCacheFrequency.OFF,false,true )
             };
          }
       }

@@ -61,14 +61,14 @@ namespace Jalnora.Security.API.MySQL {
             new Object[] {"SysParId",System.Data.DbType.String,30,0}
             };
             def = new CursorDef[] {
-                new CursorDef("BC00042", "SELECT `SysParId`, `SysParVal` FROM `SysPar` WHERE `SysParId` = ?  FOR UPDATE ", true, GxErrorMask.GX_NOMASK, false, this,prmT00042,1,0,true,false )
-               ,new CursorDef("BC00043", "SELECT `SysParId`, `SysParVal` FROM `SysPar` WHERE `SysParId` = ? ", true, GxErrorMask.GX_NOMASK, false, this,prmT00043,1,0,true,false )
-               ,new CursorDef("BC00044", "SELECT TM1.`SysParId`, TM1.`SysParVal` FROM `SysPar` TM1 WHERE TM1.`SysParId` = ? ORDER BY TM1.`SysParId` ", true, GxErrorMask.GX_NOMASK, false, this,prmT00044,100,0,true,false )
-               ,new CursorDef("BC00045", "SELECT `SysParId` FROM `SysPar` WHERE `SysParId` = ? ", true, GxErrorMask.GX_NOMASK, false, this,prmT00045,1,0,true,false )
+                new CursorDef("BC00042", "SELECT `SysParId`, `SysParVal` FROM `SysPar` WHERE `SysParId` = ?  FOR UPDATE ", true, GxErrorMask.GX_NOMASK, false, this,prmT00042,1,GxCacheFrequency.OFF,true,false )
+               ,new CursorDef("BC00043", "SELECT `SysParId`, `SysParVal` FROM `SysPar` WHERE `SysParId` = ? ", true, GxErrorMask.GX_NOMASK, false, this,prmT00043,1,GxCacheFrequency.OFF,true,false )
+               ,new CursorDef("BC00044", "SELECT TM1.`SysParId`, TM1.`SysParVal` FROM `SysPar` TM1 WHERE TM1.`SysParId` = ? ORDER BY TM1.`SysParId` ", true, GxErrorMask.GX_NOMASK, false, this,prmT00044,100,GxCacheFrequency.OFF,true,false )
+               ,new CursorDef("BC00045", "SELECT `SysParId` FROM `SysPar` WHERE `SysParId` = ? ", true, GxErrorMask.GX_NOMASK, false, this,prmT00045,1,GxCacheFrequency.OFF,true,false )
                ,new CursorDef("BC00046", "INSERT INTO `SysPar`(`SysParId`, `SysParVal`) VALUES(?, ?)", GxErrorMask.GX_NOMASK, prmT00046)
                ,new CursorDef("BC00047", "UPDATE `SysPar` SET `SysParVal`=?  WHERE `SysParId` = ?", GxErrorMask.GX_NOMASK, prmT00047)
                ,new CursorDef("BC00048", "DELETE FROM `SysPar`  WHERE `SysParId` = ?", GxErrorMask.GX_NOMASK, prmT00048)
-               ,new CursorDef("BC00049", "SELECT TM1.`SysParId`, TM1.`SysParVal` FROM `SysPar` TM1 WHERE TM1.`SysParId` = ? ORDER BY TM1.`SysParId` ", true, GxErrorMask.GX_NOMASK, false, this,prmT00049,100,0,true,false )
+               ,new CursorDef("BC00049", "SELECT TM1.`SysParId`, TM1.`SysParVal` FROM `SysPar` TM1 WHERE TM1.`SysParId` = ? ORDER BY TM1.`SysParId` ", true, GxErrorMask.GX_NOMASK, false, this,prmT00049,100,GxCacheFrequency.OFF,true,false )
             };
          }
       }

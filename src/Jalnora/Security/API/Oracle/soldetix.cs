@@ -192,7 +192,7 @@ namespace Jalnora.Security.API.Oracle
 			if ( def == null )
 			{
 			def= new CursorDef[] {
-			 new CursorDef("P00BU2", "SELECT SysParId, SysParVal FROM SysPar WHERE SysParId = N'GAMVersion' ORDER BY SysParId ", false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,false, this, new Object[] {} ,1, 0, false, true )
+			 new CursorDef("P00BU2", "SELECT SysParId, SysParVal FROM SysPar WHERE SysParId = N'GAMVersion' ORDER BY SysParId ", false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK,false, this, new Object[] {} ,1, GxCacheFrequency.OFF, false, true )
 			};
 			}
 		}

@@ -29,14 +29,14 @@ namespace Jalnora.Security.API.Oracle
 			if ( def == null )
 			{
 			def= new CursorDef[] {
-			 new CursorDef("BC00042", "SELECT SysParId, SysParVal FROM SysPar WHERE SysParId = :SysParId  FOR UPDATE OF SysParVal NOWAIT", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,1, 0 ,true, false )
-			,new CursorDef("BC00043", "SELECT SysParId, SysParVal FROM SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,1, 0 ,true, false )
-			,new CursorDef("BC00044", "SELECT /*+ FIRST_ROWS(100) */ TM1.SysParId, TM1.SysParVal FROM SysPar TM1 WHERE TM1.SysParId = :SysParId ORDER BY TM1.SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,100, 0 ,true, false )
-			,new CursorDef("BC00045", "SELECT /*+ FIRST_ROWS(1) */ SysParId FROM SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,1, 0 ,true, false )
+			 new CursorDef("BC00042", "SELECT SysParId, SysParVal FROM SysPar WHERE SysParId = :SysParId  FOR UPDATE OF SysParVal NOWAIT", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,1, GxCacheFrequency.OFF ,true, false )
+			,new CursorDef("BC00043", "SELECT SysParId, SysParVal FROM SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,1, GxCacheFrequency.OFF ,true, false )
+			,new CursorDef("BC00044", "SELECT /*+ FIRST_ROWS(100) */ TM1.SysParId, TM1.SysParVal FROM SysPar TM1 WHERE TM1.SysParId = :SysParId ORDER BY TM1.SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,100, GxCacheFrequency.OFF ,true, false )
+			,new CursorDef("BC00045", "SELECT /*+ FIRST_ROWS(1) */ SysParId FROM SysPar WHERE SysParId = :SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,1, GxCacheFrequency.OFF ,true, false )
 			,new CursorDef("BC00046", "INSERT INTO SysPar(SysParId, SysParVal) VALUES(:SysParId, :SysParVal)", GxErrorMask.GX_NOMASK, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0},new Object[]{"SysParVal",GeneXus.Data.GXType.NChar,254,0}} )
 			,new CursorDef("BC00047", "UPDATE SysPar SET SysParVal=:SysParVal  WHERE SysParId = :SysParId", GxErrorMask.GX_NOMASK, new Object[] {new Object[]{"SysParVal",GeneXus.Data.GXType.NChar,254,0},new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} )
 			,new CursorDef("BC00048", "DELETE FROM SysPar  WHERE SysParId = :SysParId", GxErrorMask.GX_NOMASK, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} )
-			,new CursorDef("BC00049", "SELECT /*+ FIRST_ROWS(100) */ TM1.SysParId, TM1.SysParVal FROM SysPar TM1 WHERE TM1.SysParId = :SysParId ORDER BY TM1.SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,100, 0 ,true, false )
+			,new CursorDef("BC00049", "SELECT /*+ FIRST_ROWS(100) */ TM1.SysParId, TM1.SysParVal FROM SysPar TM1 WHERE TM1.SysParId = :SysParId ORDER BY TM1.SysParId ", true, GxErrorMask.GX_NOMASK,false, this, new Object[] {new Object[]{"SysParId",GeneXus.Data.GXType.NChar,30,0}} ,100, GxCacheFrequency.OFF ,true, false )
 			};
 			}
 		}
