@@ -73,10 +73,10 @@ namespace GeneXus.Security.API
 				new ParDef("@SysParId",GXType.Char,30,0)
 				};
 				def= new GeneXus.Data.NTier.ADO.CursorDef[] {
-					 new GeneXus.Data.NTier.ADO.CursorDef("BC00042", "SELECT [SysParId], [SysParVal] FROM gam.[SysPar] WITH (UPDLOCK) WHERE [SysParId] = @SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00045,1,GxCacheFrequency.OFF,true,false )
-					,new GeneXus.Data.NTier.ADO.CursorDef("BC00043", "SELECT [SysParId], [SysParVal] FROM gam.[SysPar] WITH (NOLOCK) WHERE [SysParId] = @SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00044,1,GxCacheFrequency.OFF,true,false )
-					,new GeneXus.Data.NTier.ADO.CursorDef("BC00044", "SELECT TM1.[SysParId], TM1.[SysParVal] FROM gam.[SysPar] TM1 WITH (NOLOCK) WHERE TM1.[SysParId] = @SysParId ORDER BY TM1.[SysParId]  OPTION (FAST 100)", true, GxErrorMask.GX_NOMASK, false, this,prmBC00042,100,GxCacheFrequency.OFF,true,false )
-					,new GeneXus.Data.NTier.ADO.CursorDef("BC00045", "SELECT [SysParId] FROM gam.[SysPar] WITH (NOLOCK) WHERE [SysParId] = @SysParId  OPTION (FAST 1)", true, GxErrorMask.GX_NOMASK, false, this,prmBC00043,1,GxCacheFrequency.OFF,true,false )
+					 new GeneXus.Data.NTier.ADO.CursorDef("BC00042", "SELECT [SysParId], [SysParVal] FROM gam.[SysPar] WITH (UPDLOCK) WHERE [SysParId] = @SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00042,1,GxCacheFrequency.OFF,true,false )
+					,new GeneXus.Data.NTier.ADO.CursorDef("BC00043", "SELECT [SysParId], [SysParVal] FROM gam.[SysPar] WITH (NOLOCK) WHERE [SysParId] = @SysParId ", true, GxErrorMask.GX_NOMASK, false, this,prmBC00043,1,GxCacheFrequency.OFF,true,false )
+					,new GeneXus.Data.NTier.ADO.CursorDef("BC00044", "SELECT TM1.[SysParId], TM1.[SysParVal] FROM gam.[SysPar] TM1 WITH (NOLOCK) WHERE TM1.[SysParId] = @SysParId ORDER BY TM1.[SysParId]  OPTION (FAST 100)", true, GxErrorMask.GX_NOMASK, false, this,prmBC00044,100,GxCacheFrequency.OFF,true,false )
+					,new GeneXus.Data.NTier.ADO.CursorDef("BC00045", "SELECT [SysParId] FROM gam.[SysPar] WITH (NOLOCK) WHERE [SysParId] = @SysParId  OPTION (FAST 1)", true, GxErrorMask.GX_NOMASK, false, this,prmBC00045,1,GxCacheFrequency.OFF,true,false )
 					,new GeneXus.Data.NTier.ADO.CursorDef("BC00046", "INSERT INTO gam.[SysPar]([SysParId], [SysParVal]) VALUES(@SysParId, @SysParVal)", GxErrorMask.GX_NOMASK,prmBC00046)
 					,new GeneXus.Data.NTier.ADO.CursorDef("BC00047", "UPDATE gam.[SysPar] SET [SysParVal]=@SysParVal  WHERE [SysParId] = @SysParId", GxErrorMask.GX_NOMASK,prmBC00047)
 					,new GeneXus.Data.NTier.ADO.CursorDef("BC00048", "DELETE FROM gam.[SysPar]  WHERE [SysParId] = @SysParId", GxErrorMask.GX_NOMASK,prmBC00048)
