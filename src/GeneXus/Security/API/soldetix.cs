@@ -155,7 +155,6 @@ namespace GeneXus.Security.API {
 
       public override void initialize( )
       {
-         scmdbuf = "";
          P00BU2_A36SysParId = new string[] {""} ;
          P00BU2_A37SysParVal = new string[] {""} ;
          A36SysParId = "";
@@ -170,7 +169,6 @@ namespace GeneXus.Security.API {
       }
 
       private short AV10GXLvl50 ;
-      private string scmdbuf ;
       private string A36SysParId ;
       private string A37SysParVal ;
       private bool returnInSub ;

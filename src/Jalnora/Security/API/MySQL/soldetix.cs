@@ -173,7 +173,6 @@ namespace Jalnora.Security.API.MySQL {
 
       public override void initialize( )
       {
-         scmdbuf = "";
          P00BU2_A36SysParId = new string[] {""} ;
          P00BU2_A37SysParVal = new string[] {""} ;
          A36SysParId = "";
@@ -189,7 +188,6 @@ namespace Jalnora.Security.API.MySQL {
       }
 
       private short AV12GXLvl50 ;
-      private string scmdbuf ;
       private string A36SysParId ;
       private string A37SysParVal ;
       private bool returnInSub ;

@@ -149,7 +149,6 @@ namespace Jalnora.Security.API.Oracle
 
 		public override void initialize( )
 		{
-			scmdbuf = "";
 			P00BU2_A36SysParId = new string[] {""} ;
 			P00BU2_A37SysParVal = new string[] {""} ;
 			A36SysParId = "";
@@ -166,7 +165,6 @@ namespace Jalnora.Security.API.Oracle
 
 		private bool returnInSub;
 		private short AV12GXLvl50 ;
-		private String scmdbuf ;
 		private String A36SysParId ;
 		private String A37SysParVal ;
 		private GeneXus.Data.IGxDataStore dsGAM ;
