@@ -42,7 +42,6 @@ namespace GeneXus.Data.ADO
       /* The database that the next connect selects, "" for none */
       public string Database
       {
-         get { return settings.Database; }
          set { settings.Database = value; }
       }
 
